@@ -1,0 +1,7 @@
+namespace BeamerApp.Core.Listeners
+{
+    public interface IFileChangedListener
+    {
+        void FileChanging();
+    }
+}
