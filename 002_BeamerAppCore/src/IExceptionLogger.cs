@@ -5,6 +5,8 @@ namespace BeamerApp.Core
     public enum ErrorType
     {
         Message = 0,
+        Error = 1,
+        Critical = 2,
         Warning = 3,
         HandledException = 4,
         UnHandledException = 5,

@@ -210,7 +210,7 @@ namespace BeamerApp.ViewModels
                     catch(Exception ex)
                     {
                         MessageBox.Show(BeamerAppUtils.GetResourceString("ERROR_SAVING"), BeamerAppUtils.GetResourceString("ERROR_SAVING_CAPTION"));
-                        BeamerAppUtils.LogException(ex, "LIED_TOEVOEGEN", "BEAMERAPP", ErrorType.ERROR);
+                        BeamerAppUtils.LogException(ex, "LIED_TOEVOEGEN", "BEAMERAPP", ErrorType.Error);
                     }
                 }
                 else
@@ -222,7 +222,7 @@ namespace BeamerApp.ViewModels
                     catch(Exception ex)
                     {
                         MessageBox.Show(BeamerAppUtils.GetResourceString("ERROR_SAVING"), BeamerAppUtils.GetResourceString("ERROR_SAVING_CAPTION"));
-                        BeamerAppUtils.LogException(ex, "LIED_WIJZIGEN", "BEAMERAPP", ErrorType.ERROR);
+                        BeamerAppUtils.LogException(ex, "LIED_WIJZIGEN", "BEAMERAPP", ErrorType.Error);
                     }
                 }
                 if (Result != null)

@@ -50,7 +50,7 @@ namespace BeamerApp.Core.API.Clients
             return await HttpClient.GetAsync(urlBuilder_.ToString());
         }
 
-        public virtual List<BijbelBoek> GetExceptionLogEntries()
+        public virtual List<ExceptionLogEntry> GetExceptionLogEntries()
         {
             // Runs the request on a thread-pool thread so that blocking on Result does not hold
             // the caller's context. Errors arrive wrapped in an AggregateException.
@@ -60,7 +60,7 @@ namespace BeamerApp.Core.API.Clients
             // The body is read only after this status check passes.
             EnsureSuccess(response_);
 
-            return response_.Content.ReadAsAsync<List<BijbelBoek>>().Result;
+            return response_.Content.ReadAsAsync<List<ExceptionLogEntry>>().Result;
         }
 
         protected virtual async System.Threading.Tasks.Task<HttpResponseMessage> GetExceptionLogEntryAsyncMsg(int id)

@@ -6,16 +6,12 @@ using System.Threading.Tasks;
 namespace BeamerApp.Core.API.Interfaces
 {
     /// <summary>
-    /// Async calls return the HttpResponseMessage, and sync calls return ExceptionLogEntry models,
-    /// except for the list call below.
+    /// Async calls return the HttpResponseMessage, and sync calls return ExceptionLogEntry models.
     /// </summary>
     public interface IExceptionLogEntriesClient : IClientBase
     {
         Task<HttpResponseMessage> GetExceptionLogEntriesAsync();
-        /// <summary>
-        /// The list call is declared with BijbelBoek as its element type, not ExceptionLogEntry.
-        /// </summary>
-        List<BijbelBoek> GetExceptionLogEntries();
+        List<ExceptionLogEntry> GetExceptionLogEntries();
 
         Task<HttpResponseMessage> GetExceptionLogEntryAsync(int id);
         ExceptionLogEntry GetExceptionLogEntry(int id);
