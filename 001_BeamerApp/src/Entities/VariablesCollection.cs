@@ -1,4 +1,3 @@
-using NetOffice.PowerPointApi;
 using System;
 using System.Collections;
 using System.Collections.Generic;

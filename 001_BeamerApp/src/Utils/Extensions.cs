@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 using System.IO.Compression;
-using static BeamerApp.Utils.Constants;
 using System.Security.AccessControl;
 using System.Windows;
 using System.Windows.Forms;

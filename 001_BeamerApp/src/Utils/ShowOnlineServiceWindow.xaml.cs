@@ -23,11 +23,7 @@ namespace BeamerApp.Utils
             errormessage = string.Empty;
             bool error = false;
 
-            WebDavClientParams woi = new WebDavClientParams()
-            {
-                BaseAddress = new Uri("https://webdav.4shared.com/"),
-                Credentials = new NetworkCredential("presentations.user@mail.example", "<WEBDAV_PASSWORD>")
-            };
+            WebDavClientParams woi = ClientParams();
             using (IWebDavClient c = new WebDavClient(woi))
             {
                 string folderName = mainViewModel.CurrentLicense.Naam;
@@ -71,6 +67,45 @@ namespace BeamerApp.Utils
                 }
 
                 return result;
+            }
+        }
+
+        private static WebDavClientParams ClientParams()
+        {
+            return new WebDavClientParams()
+            {
+                BaseAddress = new Uri("https://webdav.4shared.com/"),
+                Credentials = new NetworkCredential("presentations.user@mail.example", "<WEBDAV_PASSWORD>")
+            };
+        }
+
+        /// <summary>
+        /// Downloads a listed presentation and makes it the open one.
+        /// </summary>
+        public static bool OpenPresentation(MainViewModel mainViewModel, PresentationWebDavFile file)
+        {
+            using (IWebDavClient c = new WebDavClient(ClientParams()))
+            {
+                var response = c.GetRawFile(mainViewModel.CurrentLicense.Naam + "/" + file.File).Result;
+                if (!response.IsSuccessful)
+                {
+                    return false;
+                }
+                mainViewModel.OpenPresentation(Entities.Presentation.FromJson(new System.IO.StreamReader(response.Stream).ReadToEnd()));
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Stores the open presentation as "dd-MM-yyyy;Name.bpt", the form LoadPresentations lists.
+        /// </summary>
+        public static bool SavePresentation(MainViewModel mainViewModel, string name)
+        {
+            using (IWebDavClient c = new WebDavClient(ClientParams()))
+            using (var stream = new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(mainViewModel.Presentation.ToJson())))
+            {
+                var fileName = DateTime.Now.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture) + ";" + name + ".bpt";
+                return c.PutFile(mainViewModel.CurrentLicense.Naam + "/" + fileName, stream).Result.IsSuccessful;
             }
         }
     }

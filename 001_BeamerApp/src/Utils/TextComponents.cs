@@ -53,7 +53,7 @@ namespace BeamerApp.Utils
                 }
             }
 
-            string result = AlleLiturgieOnderdelen.GetStringOfAlleOnderdelen(alleLiederen, alleBijbelTeksten, alleOverigen, 0, currentIndex, presentation, splitBetween, this.TextEngine);
+            string result = AlleLiturgieOnderdelen.GetStringOfAlleOnderdelen(alleLiederen, alleBijbelTeksten, alleOverigen, 0, currentIndex + 1, presentation, splitBetween, this.TextEngine);
 
             // The separator is appended even when the result is empty.
             if (lastLine)

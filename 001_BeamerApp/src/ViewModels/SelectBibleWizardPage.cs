@@ -17,7 +17,7 @@ namespace BeamerApp.ViewModels
         private BijbelVerzenClient _bijbelVerzenClient;
         private BijbelHoofdstukkenClient _hfstClient;
 
-        public SelectBibleWizardPage(ObservableCollection<Bijbel> bijbelsSource, List<BijbelBoek> bijbelBoekenSource, int id)
+        public SelectBibleWizardPage(ObservableCollection<Bijbel> bijbelsSource, List<BijbelBoek> bijbelBoekenSource, int id = -1)
         {
 			this.Bijbels = bijbelsSource;
 			this.BijbelBoekenSource = bijbelBoekenSource;

@@ -15,5 +15,19 @@ namespace BeamerApp.Views
             InitializeComponent();
             this.Owner = App.BeamerappMainWindow;
         }
+
+        /// <summary>
+        /// Adds an image file to the presentation's library and makes it the setting's icon.
+        /// </summary>
+        private void AddImage_Click(object sender, RoutedEventArgs e)
+        {
+            var dialog = new Microsoft.Win32.OpenFileDialog { Filter = "Afbeeldingen|*.jpg;*.png;*.bmp", CheckFileExists = true };
+            if (dialog.ShowDialog() == true)
+            {
+                var image = new Entities.LibraryImage { ID = System.Guid.NewGuid(), Name = System.IO.Path.GetFileNameWithoutExtension(dialog.FileName), Image = System.IO.File.ReadAllBytes(dialog.FileName) };
+                ((WizardSettingsViewModel)DataContext).Presentation.LibraryImages.Add(image);
+                ((ViewModels.StyleEditing.WizardSettingWrapper)((FrameworkElement)sender).DataContext).Value = image.ID;
+            }
+        }
     }
 }

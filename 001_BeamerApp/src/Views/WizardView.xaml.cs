@@ -1,9 +1,7 @@
-using BeamerApp.Plugin.Core.Slides;
 using BeamerApp.ViewModels;
 using BeamerApp.Plugin.Core.Wizard;
 using System.Windows;
 using System.Windows.Controls;
-using BeamerApp.HelperUtils;
 
 namespace BeamerApp.Views
 {
