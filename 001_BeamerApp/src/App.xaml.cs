@@ -42,9 +42,21 @@ namespace BeamerApp
             var license = License.LoadLicense(licenseWindow.SelectedLicense);
             BeamerAppUtils.ExceptionLogger = new OnlineExceptionLogger { License = license };
 
+            AppDomain.CurrentDomain.UnhandledException += (s, args) => (args.ExceptionObject as Exception)?.LogException("UNHANDLED", errorType: ErrorType.UnHandledException);
+
             var mainWindow = new MainWindow();
             BeamerappMainWindow = mainWindow;
-            mainWindow.DataContext = new MainViewModel(license);
+            try
+            {
+                mainWindow.DataContext = new MainViewModel(license);
+            }
+            catch (Exception ex)
+            {
+                ex.LogException("STARTEN", errorType: ErrorType.Critical);
+                MessageBox.Show("De gegevens konden niet van de server worden geladen: " + ex.Message, "BeamerApp");
+                Shutdown();
+                return;
+            }
             mainWindow.Closed += (s, args) => Shutdown();
             mainWindow.Show();
         }
