@@ -46,6 +46,7 @@ namespace BeamerApp
 
             var mainWindow = new MainWindow();
             BeamerappMainWindow = mainWindow;
+            MainWindow = mainWindow;
             try
             {
                 mainWindow.DataContext = new MainViewModel(license);

@@ -1,3 +1,5 @@
+using BeamerApp.Core;
+using BeamerApp.Core.Listeners;
 using BeamerApp.Entities;
 using BeamerApp.Plugin.Core.Wizard;
 using BeamerApp.Utils;
@@ -151,6 +153,32 @@ namespace BeamerApp.Tests
             Assert.Equal(icon, ((ImageContainer)slide.Containers[1]).ImageID);
             Assert.Equal(Guid.Empty, ((ImageContainer)slide.Containers[2]).ImageID);
             Assert.Equal(Guid.Empty, ((ImageContainer)model.Containers[1]).ImageID);
+        }
+    
+        class CountingListener : IFileChangedListener
+        {
+            public int Count;
+            public void FileChanging() => Count++;
+        }
+
+        [Fact]
+        public void Changes_To_A_Presentation_Tell_The_File_Changed_Listener()
+        {
+            var listener = new CountingListener();
+            ViewModel.FileChangedListener = listener;
+            try
+            {
+                var container = new TextContainer();
+                container.X = 5;
+                new Slide().BackgroundID = Guid.NewGuid();
+                Assert.Equal(2, listener.Count);
+                container.Selected = true;
+                Assert.Equal(2, listener.Count);
+            }
+            finally
+            {
+                ViewModel.FileChangedListener = null;
+            }
         }
     }
 }
