@@ -26,7 +26,6 @@ namespace WebDav
 
     public class WebDavResource
     {
-        public string Uri { get; set; }
         public string DisplayName { get; set; }
     }
 
@@ -82,7 +81,6 @@ namespace WebDav
                 var displayName = r.Descendants(Dav + "displayname").Select(d => d.Value).FirstOrDefault(d => d.Length > 0);
                 return new WebDavResource
                 {
-                    Uri = href,
                     DisplayName = displayName ?? System.Uri.UnescapeDataString(href.TrimEnd('/').Split('/').Last())
                 };
             }).ToList();

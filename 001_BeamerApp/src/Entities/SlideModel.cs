@@ -16,7 +16,6 @@ namespace BeamerApp.Entities
             Containers = new ObservableCollection<Container>();
         }
 
-        public Guid ID { get; set; }
         public string Name { get; set; }
         public Guid BackgroundID { get; set; }
         public ObservableCollection<Container> Containers { get; set; }

@@ -119,7 +119,7 @@ namespace BeamerApp.ViewModels
         /// </summary>
         private static SlideModel CreateDefaultSlideModel()
         {
-            var model = new SlideModel { ID = Guid.NewGuid(), Name = "Standaard" };
+            var model = new SlideModel { Name = "Standaard" };
             model.Containers.Add(new TextContainer
             {
                 ID = Guid.NewGuid(), X = 40, Y = 90, Width = 944, Height = 640, MainContentContainer = true,
